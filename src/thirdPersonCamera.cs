@@ -15,7 +15,7 @@ public class thirdPersonCamera : MonoBehaviour {
         cam = Camera.main;
     }
 
-    void lateUpdate()
+    void LateUpdate()
     {
         // Places the camera distance behind lookAt, turned by pitch currentY and yaw currentX.
         Vector3 dir = new Vector3(0, 0, -distance);

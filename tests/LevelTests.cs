@@ -155,4 +155,12 @@ public class LevelTests {
         ads.adsshow();
         Assert.Equal(new[] { "video" }, Advertisement.shown);
     }
+
+    [Fact]
+    public void CameraFollowsTheRunner() {
+        Frames(150, "0", "0.1");
+        Vector3 runner = Find("runner").transform.position, camera = Find("camera").transform.position;
+        Assert.True(runner.z > 0);
+        Assert.Equal((runner.x, runner.y, runner.z), (camera.x, camera.y, camera.z));
+    }
 }
