@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class carmove : MonoBehaviour
 {
-    private GameObject[] carmoveD;
-    private GameObject[] carmoveU;
+    private GameObject[] carsDown;
+    private GameObject[] carsUp;
     private int indexI;
     private int indexJ;
     // Start is called before the first frame update
     void Start()
     {
-        carmoveD = GameObject.FindGameObjectsWithTag("car_down");
-        carmoveU = GameObject.FindGameObjectsWithTag("car_up");
-        Debug.Log(carmoveD.Length);
+        carsDown = GameObject.FindGameObjectsWithTag("car_down");
+        carsUp = GameObject.FindGameObjectsWithTag("car_up");
+        Debug.Log(carsDown.Length);
     }
 
     // Update is called once per frame
@@ -23,20 +23,19 @@ public class carmove : MonoBehaviour
     }
 
     void carMoveFunc() {
-        for (int i = 0; i < carmoveD.Length; i++)
+        for (int i = 0; i < carsDown.Length; i++)
         {
-            carmoveD[i].transform.Translate(0.3f, 0, 0);
-            Debug.Log("z position " +  carmoveD[i].transform.position.z);
+            carsDown[i].transform.Translate(0.3f, 0, 0);
+            Debug.Log("z position " +  carsDown[i].transform.position.z);
             // The step moves along each car's local x axis, but the reset test reads world z.
-            if (carmoveD[i].transform.position.z < -580) {
-                Vector3 zMove = new Vector3(1500, 0, 0);
-                carmoveD[i].transform.Translate(-1000 , 0, 0);
+            if (carsDown[i].transform.position.z < -580) {
+                carsDown[i].transform.Translate(-1000 , 0, 0);
 
             }
         }
-        for (int j = 0; j < carmoveU.Length; j++)
+        for (int j = 0; j < carsUp.Length; j++)
         {
-            carmoveU[j].transform.Translate(0.3f, 0, 0);
+            carsUp[j].transform.Translate(0.3f, 0, 0);
         }
     }
 }
