@@ -28,7 +28,7 @@ public class playerMovement : MonoBehaviour {
     int countDownMax = 4;
     int numI;
     float step;
-    float tempStep;
+    float lastStep;
     float tempTurn;
     int counter;
     public int idlecount;
@@ -78,27 +78,27 @@ public class playerMovement : MonoBehaviour {
         }
         else
         {
-            countDown.GetComponent<Text>().enabled = false;
+            countDown.enabled = false;
 
             // The clock starts from the end of the 3 s count. For example, 75 s reads "01 : 15".
-            float tempTime = timeDisplay - 3;
+            float runTime = timeDisplay - 3;
 
-            if (tempTime < 60)
+            if (runTime < 60)
             {
-                if(tempTime < 10)
+                if(runTime < 10)
                 {
-                    cdtimerText.text = "00 : 0" + (int)tempTime;
+                    cdtimerText.text = "00 : 0" + (int)runTime;
                 }
                 else
                 {
-                    cdtimerText.text = "00 : " + (int)tempTime;
+                    cdtimerText.text = "00 : " + (int)runTime;
                 }
 
             }
             else
             {
-                int min = (int)tempTime / 60;
-                int sec = (int)tempTime % 60;
+                int min = (int)runTime / 60;
+                int sec = (int)runTime % 60;
                 string string_sec = "" + sec;
                 if(sec < 10)
                 {
@@ -119,7 +119,7 @@ public class playerMovement : MonoBehaviour {
         {
             // Each frame whose value differs from the last frame's by more than 0.02 counts as one
             // step.
-            if (Mathf.Abs(tempStep - step) > 0.02f)
+            if (Mathf.Abs(lastStep - step) > 0.02f)
             {
                 startMove = true;
                 
@@ -157,7 +157,7 @@ public class playerMovement : MonoBehaviour {
             }
         }
         // Stored after the check, so the next frame compares against this one.
-        tempStep = step;
+        lastStep = step;
 
         if(startMove == true)
         {
@@ -202,13 +202,13 @@ public class playerMovement : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        float nowTransform = rb.transform.position.y;
+        float playerY = rb.transform.position.y;
         if (other.gameObject.CompareTag("stair"))
         {
             
             float gotoHere = other.gameObject.transform.position.y;
             // Lifts the player to 1.5 above the stair's y.
-            float temp = gotoHere - nowTransform + 1.5f;
+            float temp = gotoHere - playerY + 1.5f;
             rb.transform.Translate(0 , temp , 0);
         }
 
@@ -217,7 +217,7 @@ public class playerMovement : MonoBehaviour {
 
             float gotoHere = other.gameObject.transform.position.y;
             // Lifts the player to 10.21 above the bridge's y.
-            float temp = gotoHere - nowTransform + 10.21f;
+            float temp = gotoHere - playerY + 10.21f;
             rb.transform.Translate(0, temp, 0);
         }
 
@@ -226,7 +226,7 @@ public class playerMovement : MonoBehaviour {
 
             float gotoHere = other.gameObject.transform.position.y;
             // Drops the player to the trigger's y.
-            float temp = nowTransform - gotoHere;
+            float temp = playerY - gotoHere;
             rb.transform.Translate(0, -temp, 0);
         }
 
